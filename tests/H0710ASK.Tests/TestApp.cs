@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace H0710ASK.Tests
+{
+    // The test database h0710ask_test (created by .ci/db) and plain SQL helpers.
+    public static class TestDb
+    {
+        public const string Conn = "Host=localhost;Port=5432;Username=postgres;Database=h0710ask_test";
+
+        // Empties the business tables and puts the reference rows back to their shipped values.
+        public static void Reset()
+        {
+            Exec("TRUNCATE TENPO, BUMON, TANTO, SIIRE, MAKER, SYOHN, MEISAI, TANA, TANA_KOSIN; " +
+                 "DELETE FROM SNAME WHERE MAIN <> 999; UPDATE SNAME SET VALUE1 = 0 WHERE MAIN = 999");
+        }
+
+        // Runs SQL whose values are given as @p0, @p1, ...
+        public static void Exec(string sql, params object[] args)
+        {
+            Scalar(sql, args);
+        }
+
+        public static object Scalar(string sql, params object[] args)
+        {
+            using (var cnn = new NpgsqlConnection(Conn))
+            {
+                cnn.Open();
+                using (var cmd = new NpgsqlCommand(sql, cnn))
+                {
+                    for (int i = 0; i < args.Length; i++)
+                    {
+                        cmd.Parameters.AddWithValue("p" + i, args[i]);
+                    }
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+    }
+
+    // Starts the program as Main does (new mFrmF0710ASK on a message loop) and runs a script
+    // inside the print-range dialog once it is shown.
+    public static class TestApp
+    {
+        public static string Dir => AppDomain.CurrentDomain.BaseDirectory;
+        public static string DefinitionFile => Dir + "/INI/H0710ASK_棚卸差異表.Xml";
+
+        // Texts of the message boxes that were shown (and closed) during the last run.
+        public static List<string> Messages = new List<string>();
+
+        // Writes the settings file for the test database; change() may alter any other value.
+        public static void Settings(Action<clsCommDB> change = null)
+        {
+            var db = new clsCommDB { mstrPATH = Dir };
+            Assert.True(db.pfc共通開始());
+            db.Xml初期設定.Xmlオラクル = Conn;
+            db.Xml初期設定.Xml担当者 = "00001";
+            db.Xml初期設定.Xml処理店舗 = "99999";
+            db.Xml初期設定.Xml下代表示 = "1";
+            db.Xml初期設定.XmlTotalPage = "1";
+            change?.Invoke(db);
+            db.psb共通終了();
+        }
+
+        public static string Conn => TestDb.Conn;
+
+        // script: runs in the shown dialog; onForm: sees every other form shown meanwhile (the
+        // preview, the settings form, ...) and returns true when it has handled (closed) it.
+        public static void Run(Action<Frmプリント範囲.mFrmプリント範囲> script, Func<Form, bool> onForm = null)
+        {
+            typeof(ModH0710ASK_Main).TypeInitializer.Invoke(null, null);
+            Messages.Clear();
+            Exception error = null;
+            bool started = false;
+            var main = new mFrmF0710ASK();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f == main || f == ModH0710ASK_Main.gFrmプリント範囲 || !f.Visible) continue;
+                    if (onForm != null && onForm(f)) continue;
+                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        Messages.Add(Convert.ToString(text.GetValue(f)));
+                        f.Close();
+                    }
+                }
+                var dlg = ModH0710ASK_Main.gFrmプリント範囲;
+                if (!started && dlg != null && dlg.Visible)
+                {
+                    started = true;
+                    try { script(dlg); }
+                    catch (Exception ex) { error = ex; }
+                    if (dlg.Visible) dlg.Close();
+                }
+            };
+            timer.Start();
+            try { Application.Run(main); }
+            finally { timer.Stop(); timer.Dispose(); }
+            if (error != null) throw new Exception("script failed", error);
+            Assert.True(started, "the print-range dialog was never shown");
+        }
+    }
+}

@@ -45,6 +45,21 @@ namespace H0710ASK.Tests
         }
     }
 
+    // clsCommDB whose file dialog answers by itself; InitialDirectory keeps the folder it started in.
+    public class FileAnswer : clsCommDB
+    {
+        public string Answer;
+        public string InitialDirectory;
+
+        protected override DialogResult fncSaveDialog(SaveFileDialog dlg)
+        {
+            InitialDirectory = dlg.InitialDirectory;
+            if (Answer == null) return DialogResult.Cancel;
+            dlg.FileName = Answer;
+            return DialogResult.OK;
+        }
+    }
+
     // Starts the program as Main does (new mFrmF0710ASK on a message loop) and runs a script
     // inside the print-range dialog once it is shown.
     public static class TestApp
@@ -70,6 +85,24 @@ namespace H0710ASK.Tests
         }
 
         public static string Conn => TestDb.Conn;
+
+        // Runs the data fetch of F5..F8 (the host form's Fncデータ取得実行) and returns its result.
+        public static bool Fetch()
+        {
+            var main = Application.OpenForms.OfType<mFrmF0710ASK>().First();
+            return (bool)typeof(mFrmF0710ASK).GetMethod("Fncデータ取得実行", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+        }
+
+        // Makes the next file dialogs answer with this file, or cancel when it is null.
+        public static FileAnswer AnswerFileDialog(string file)
+        {
+            var old = ModH0710ASK_Main.gobjCommDB;
+            var db = old as FileAnswer ?? new FileAnswer { mstrPATH = old.mstrPATH, mcnnMate = old.mcnnMate, Xml初期設定 = old.Xml初期設定 };
+            db.Answer = file;
+            ModH0710ASK_Main.gobjCommDB = db;
+            ModH0710ASK_Main.gFrmプリント範囲.gobjCommDB = db;
+            return db;
+        }
 
         // script: runs in the shown dialog; onForm: sees every other form shown meanwhile (the
         // preview, the settings form, ...) and returns true when it has handled (closed) it.

@@ -113,8 +113,10 @@ namespace H0710ASK.Tests
             Exception error = null;
             bool started = false;
             var main = new mFrmF0710ASK();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            // Two timers: Mono does not tick a timer again while its own Tick runs, so the script
+            // (which may open modal forms) and the closer of those forms need one each.
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
@@ -127,18 +129,22 @@ namespace H0710ASK.Tests
                         f.Close();
                     }
                 }
-                var dlg = ModH0710ASK_Main.gFrmプリント範囲;
-                if (!started && dlg != null && dlg.Visible)
-                {
-                    started = true;
-                    try { script(dlg); }
-                    catch (Exception ex) { error = ex; }
-                    if (dlg.Visible) dlg.Close();
-                }
             };
-            timer.Start();
+            var starter = new Timer { Interval = 100 };
+            starter.Tick += (s, e) =>
+            {
+                var dlg = ModH0710ASK_Main.gFrmプリント範囲;
+                if (started || dlg == null || !dlg.Visible) return;
+                started = true;
+                starter.Stop();
+                try { script(dlg); }
+                catch (Exception ex) { error = ex; }
+                if (dlg.Visible) dlg.Close();
+            };
+            closer.Start();
+            starter.Start();
             try { Application.Run(main); }
-            finally { timer.Stop(); timer.Dispose(); }
+            finally { closer.Dispose(); starter.Dispose(); }
             if (error != null) throw new Exception("script failed", error);
             Assert.True(started, "the print-range dialog was never shown");
         }

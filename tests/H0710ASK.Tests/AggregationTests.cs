@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Npgsql;
 using Xunit;
@@ -56,33 +55,7 @@ namespace H0710ASK.Tests
             dlg.chk1_1.Checked = false; dlg.chk1_2.Checked = false;
             dlg.rbn1_1.Checked = false; dlg.rbn1_3.Checked = false; dlg.rbn1_2.Checked = true;
             set?.Invoke(dlg);
-            var host = Application.OpenForms.OfType<mFrmF0710ASK>().First();
-            var fnc = typeof(mFrmF0710ASK).GetMethod("Fncデータ取得実行", BindingFlags.NonPublic | BindingFlags.Instance);
-            return (bool)fnc.Invoke(host, null);
-        }
-
-        // The harness's timer does not tick while the script runs in it (Mono), so a run from the script
-        // gets its own: message boxes are recorded and closed, other forms go to onForm.
-        private static T Watched<T>(Func<T> run, Action<Form> onForm = null)
-        {
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                    {
-                        var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        if (text != null)
-                        {
-                            TestApp.Messages.Add(Convert.ToString(text.GetValue(f)));
-                            f.Close();
-                        }
-                        else onForm?.Invoke(f);
-                    }
-                };
-                timer.Start();
-                return run();
-            }
+            return TestApp.Fetch();
         }
 
         // 前回棚卸, 仕入, 移動, 売上, 帳簿数, 帳簿原価, 棚卸数, 棚卸原価 of one gdtbMain row; null when absent.
@@ -260,21 +233,28 @@ namespace H0710ASK.Tests
         public void NoDataShowsMessage15AndCancelStopsTheRun()
         {
             Sample();
-            bool none = true, cancelled = true, again = false;
+            bool none = true, cancelled = true, again = false, cancelNow = false;
             using (var cnn = new NpgsqlConnection(TestDb.Conn))
             {
                 cnn.Open();
                 TestApp.Run(dlg =>
                 {
-                    none = Watched(() => Fetch(dlg, d => { d.txt店舗From.Text = "3"; d.txt店舗To.Text = "3"; }));
+                    none = Fetch(dlg, d => { d.txt店舗From.Text = "3"; d.txt店舗To.Text = "3"; });
                     Assert.Equal(0, ModH0710ASK_Main.gdtbMain.Rows.Count);
                     // A held lock keeps the first query waiting until 中止 is pressed.
                     using (var tx = cnn.BeginTransaction())
                     {
                         new NpgsqlCommand("LOCK TABLE MEISAI", cnn, tx).ExecuteNonQuery();
-                        cancelled = Watched(() => Fetch(dlg), f => (f as Frm集計明細)?.Controls.OfType<Button>().Single().PerformClick());
+                        cancelNow = true;
+                        cancelled = Fetch(dlg);
+                        cancelNow = false;
                     }
                     again = Fetch(dlg);
+                }, f =>
+                {
+                    if (!cancelNow || !(f is Frm集計明細 frm)) return false;
+                    frm.Controls.OfType<Button>().Single().PerformClick();
+                    return true;
                 });
             }
             Assert.False(none);

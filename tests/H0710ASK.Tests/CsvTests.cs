@@ -22,6 +22,8 @@ namespace H0710ASK.Tests
             Directory.CreateDirectory(Folder);
         }
 
+        private static FileAnswer Dialog;
+
         private static string[] RunF8(string answer, Action<clsCommDB> settings = null)
         {
             TestApp.Settings(settings);
@@ -29,7 +31,7 @@ namespace H0710ASK.Tests
             TestApp.Run(dlg =>
             {
                 dlg.txt日付From.Text = "2026/12/01";
-                TestApp.AnswerFileDialog(answer);
+                Dialog = TestApp.AnswerFileDialog(answer);
                 dlg.subFkey_Click(8);
                 msg = dlg.CntFP.mcntFPstrMsg;
             });
@@ -43,7 +45,8 @@ namespace H0710ASK.Tests
             Data();
             var file = Path.Combine(Folder, "out.csv");
             File.Delete(file);
-            var lines = RunF8(file);
+            var lines = RunF8(file, db => db.Xml初期設定.XmlCSV_WRITE_Last = "0");
+            Assert.Equal("/tmp", Dialog.InitialDirectory);
             Assert.Equal("ＣＳＶ書出しが完了しました。", TestApp.Messages.Last());
             Assert.Equal("棚卸差異表(更新前)(H0710ASK)", lines[0]);
             Assert.Equal("店舗,店舗名称,商品コード,商品名称,アイテム,ブランド,品番,カラー,サイズ,季節,委託,棚番号,売価,原価," +
@@ -79,6 +82,7 @@ namespace H0710ASK.Tests
                 db.Xml初期設定.XmlCSV_WRITE_Last = "1";
                 db.Xml初期設定.XmlCSV_WRITE_PATHLast = Folder;
             });
+            Assert.Equal(Folder, Dialog.InitialDirectory);
             var f = lines[2].Split(',');
             Assert.Equal("", f[13]);
             Assert.Equal("", f[21]);

@@ -359,7 +359,7 @@ namespace H0710ASK
                     // 棚卸数：棚卸日付の実数、原価は商品の原単価（32 は委託品を除く）
                     strTable = "TANA";
                     strKosu = "X.KOSU";
-                    strDkei = "X.KOSU * COALESCE(S.DKIN, 0)";
+                    strDkei = "ROUND(X.KOSU * COALESCE(S.DKIN, 0), 2)";
                     strWhere = "X.TANA_DATE = @tdate" + (intSrc == 32 ? " AND COALESCE(S.ITAK, 0) <> 1" : "");
                     break;
                 case 33: case 34: case 35: case 36: case 37:

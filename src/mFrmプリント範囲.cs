@@ -209,6 +209,9 @@ namespace Frmプリント範囲
         private readonly string[] mstrInitFrom = new string[28];
         private readonly string[] mstrInitTo = new string[28];
         private readonly Frm選択[] mFrm選択 = new Frm選択[28];
+        // ラジオ（群 1～3）とチェック（群 1～2）を 8 個ずつ並べたもの
+        private readonly RadioButton[] mrbn全部;
+        private readonly CheckBox[] mchk全部;
         private readonly System.Collections.Generic.List<NnsTextBox.NnsTextBox> mlstErr = new System.Collections.Generic.List<NnsTextBox.NnsTextBox>();
         private bool mblnLayout;
         private bool mblnReFocus;
@@ -238,6 +241,10 @@ namespace Frmプリント範囲
             mFrm選択[7] = gFrm仕入選択;
             mFrm選択[8] = gFrmメーカー選択;
             mFrm選択[19] = gFrm季節選択;
+            mrbn全部 = new RadioButton[] { rbn1_1, rbn1_2, rbn1_3, rbn1_4, rbn1_5, rbn1_6, rbn1_7, rbn1_8,
+                rbn2_1, rbn2_2, rbn2_3, rbn2_4, rbn2_5, rbn2_6, rbn2_7, rbn2_8, rbn3_1, rbn3_2, rbn3_3, rbn3_4, rbn3_5, rbn3_6, rbn3_7, rbn3_8 };
+            mchk全部 = new CheckBox[] { chk1_1, chk1_2, chk1_3, chk1_4, chk1_5, chk1_6, chk1_7, chk1_8,
+                chk2_1, chk2_2, chk2_3, chk2_4, chk2_5, chk2_6, chk2_7, chk2_8 };
 
             ClientSize = new Size(1010, 680);
             FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -433,28 +440,24 @@ namespace Frmプリント範囲
                 }
             }
 
-            var rbn = new RadioButton[] { rbn1_1, rbn1_2, rbn1_3, rbn1_4, rbn1_5, rbn1_6, rbn1_7, rbn1_8,
-                rbn2_1, rbn2_2, rbn2_3, rbn2_4, rbn2_5, rbn2_6, rbn2_7, rbn2_8, rbn3_1, rbn3_2, rbn3_3, rbn3_4, rbn3_5, rbn3_6, rbn3_7, rbn3_8 };
-            var chk = new CheckBox[] { chk1_1, chk1_2, chk1_3, chk1_4, chk1_5, chk1_6, chk1_7, chk1_8,
-                chk2_1, chk2_2, chk2_3, chk2_4, chk2_5, chk2_6, chk2_7, chk2_8 };
             for (int g = 1; g <= 2; g++)
             {
-                sub群_Layout(gudtチェックボックス項目Data, g, chk, (g - 1) * 8);
+                sub群_Layout(gudtチェックボックス項目Data, g, mchk全部, (g - 1) * 8);
             }
             for (int g = 1; g <= 3; g++)
             {
-                sub群_Layout(gudtラジオボックス項目Data, g, rbn, (g - 1) * 8);
+                sub群_Layout(gudtラジオボックス項目Data, g, mrbn全部, (g - 1) * 8);
             }
             sub群_Check();
             for (int i = 0; i < 16; i++)
             {
                 int k = i % 8 + 1;
-                chk[i].CheckedChanged += i < 8 ? (EventHandler)((s, e) => Frmプリント範囲_Chk1Chg?.Invoke(k)) : (s, e) => Frmプリント範囲_Chk2chg?.Invoke(k);
+                mchk全部[i].CheckedChanged += i < 8 ? (EventHandler)((s, e) => Frmプリント範囲_Chk1Chg?.Invoke(k)) : (s, e) => Frmプリント範囲_Chk2chg?.Invoke(k);
             }
             for (int i = 0; i < 24; i++)
             {
                 int k = i % 8 + 1;
-                var r = rbn[i];
+                var r = mrbn全部[i];
                 var evt = i < 8 ? (Action<int>)(n => Frmプリント範囲_Rbn1Chg?.Invoke(n)) : i < 16 ? n => Frmプリント範囲_Rbn2Chg?.Invoke(n) : (Action<int>)(n => Frmプリント範囲_Rbn3Chg?.Invoke(n));
                 r.CheckedChanged += (s, e) => { if (r.Checked) evt(k); };
             }
@@ -576,27 +579,22 @@ namespace Frmプリント範囲
         // チェック・ラジオを定義の初期値に
         private void sub群_Check()
         {
-            var rbn = new RadioButton[] { rbn1_1, rbn1_2, rbn1_3, rbn1_4, rbn1_5, rbn1_6, rbn1_7, rbn1_8,
-                rbn2_1, rbn2_2, rbn2_3, rbn2_4, rbn2_5, rbn2_6, rbn2_7, rbn2_8, rbn3_1, rbn3_2, rbn3_3, rbn3_4, rbn3_5, rbn3_6, rbn3_7, rbn3_8 };
-            var chk = new CheckBox[] { chk1_1, chk1_2, chk1_3, chk1_4, chk1_5, chk1_6, chk1_7, chk1_8,
-                chk2_1, chk2_2, chk2_3, chk2_4, chk2_5, chk2_6, chk2_7, chk2_8 };
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < mchk全部.Length; i++)
             {
-                int g = i < 16 ? i / 8 + 1 : (i - 16) / 8 + 1;
-                var udtData = i < 16 ? gudtチェックボックス項目Data : gudtラジオボックス項目Data;
-                bool blnFlag, blnChk;
-                int intX, intY;
-                string strText;
-                sub箱_Get(g < udtData.Length ? udtData[g] : new チェックボックス項目(), i % 8 + 1, out blnFlag, out intX, out intY, out strText, out blnChk);
-                if (i < 16)
-                {
-                    chk[i].Checked = blnChk;
-                }
-                else
-                {
-                    rbn[i - 16].Checked = blnChk;
-                }
+                mchk全部[i].Checked = fnc箱_Chk(gudtチェックボックス項目Data, i);
             }
+            for (int i = 0; i < mrbn全部.Length; i++)
+            {
+                mrbn全部[i].Checked = fnc箱_Chk(gudtラジオボックス項目Data, i);
+            }
+        }
+
+        // i 番目（群ごとに 8 個）のボックスの初期値
+        private static bool fnc箱_Chk(チェックボックス項目[] udtData, int i)
+        {
+            int g = i / 8 + 1;
+            sub箱_Get(g < udtData.Length ? udtData[g] : new チェックボックス項目(), i % 8 + 1, out _, out _, out _, out _, out bool blnChk);
+            return blnChk;
         }
 
         private static void sub箱_Get(チェックボックス項目 d, int k, out bool f, out int x, out int y, out string s, out bool c)

@@ -151,7 +151,7 @@ namespace GrapeCity.ActiveReports
             }
         }
 
-        // 値を入れて Format を起こし、収まらなければ改ページしてから置く
+        // 値を入れ、収まらなければ改ページしてから置く
         private void Place(SectionReportModel.Section s)
         {
             if (!Format(s)) return;
@@ -172,7 +172,6 @@ namespace GrapeCity.ActiveReports
                 if (tb.SummaryType != SummaryType.None) tb.Text = tb.FormatValue(mdicSum[tb]);
                 else if (!string.IsNullOrEmpty(tb.DataField)) tb.Text = tb.FormatValue(Fields.Value(tb.DataField));
             }
-            s.OnFormat();
             return s.Visible;
         }
 

@@ -7,16 +7,13 @@ using GrapeCity.ActiveReports.Document.Section;
 
 namespace GrapeCity.ActiveReports.SectionReportModel
 {
-    // セクション（高さ・表示・Format イベント・コントロール）
+    // セクション（高さ・表示・コントロール）
     public abstract class Section
     {
-        public event EventHandler Format;
         public string Name { get; set; } = "";
         public float Height { get; set; }
         public bool Visible { get; set; } = true;
         public ControlCollection Controls { get; } = new ControlCollection();
-
-        internal void OnFormat() { Format?.Invoke(this, EventArgs.Empty); }
 
         internal void Render(Page page, float fltLeft, float fltTop)
         {

@@ -75,7 +75,7 @@ namespace H0710ASK.Tests
         {
             var db = new clsCommDB { mstrPATH = Dir };
             Assert.True(db.pfc共通開始());
-            db.Xml初期設定.Xmlオラクル = Conn;
+            db.Xml初期設定.Xmlオラクル = TestDb.Conn;
             db.Xml初期設定.Xml担当者 = "00001";
             db.Xml初期設定.Xml処理店舗 = "99999";
             db.Xml初期設定.Xml下代表示 = "1";
@@ -83,8 +83,6 @@ namespace H0710ASK.Tests
             change?.Invoke(db);
             db.psb共通終了();
         }
-
-        public static string Conn => TestDb.Conn;
 
         // Runs the data fetch of F5..F8 (the host form's Fncデータ取得実行) and returns its result.
         public static bool Fetch()

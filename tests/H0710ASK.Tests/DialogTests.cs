@@ -51,7 +51,7 @@ namespace H0710ASK.Tests
                 Assert.Equal(new[] { "差異０は対象外", "在庫管理対象外は除く" }, new[] { dlg.chk1_1.Text, dlg.chk1_2.Text });
                 Assert.True(dlg.chk1_2.Visible && !dlg.chk1_3.Visible && !dlg.chk2_1.Visible && !dlg.rbn2_1.Visible);
                 Assert.Equal(new[] { "棚番号", "アイテム", "ブランド" }, new[] { dlg.rbn1_1.Text, dlg.rbn1_2.Text, dlg.rbn1_3.Text });
-                Assert.True(dlg.rbn1_1.Checked && dlg.rbn3_1.Checked);
+                Assert.True(dlg.rbn1_2.Checked && dlg.rbn3_1.Checked);
                 Assert.Equal("00001", dlg.CntHP.mcntHP_NAME[8]);
                 Assert.Equal(1, dlg.glngIni担当者);
                 Assert.Equal(new[] { "F1\n終了", "", "F3\n中止", "", "F5\n表示", "F6\n即印字", "F7\nＰＤＦ", "F8\nＣＳＶ", "", "", "", "" }, Footer(dlg));
@@ -139,7 +139,7 @@ namespace H0710ASK.Tests
                 dlg.chk1_1.Checked = true;
                 dlg.subFkey_Click(3);
                 Assert.Equal(new[] { "1", "1", "9999", "0" }, new[] { dlg.txt店舗From.Text, dlg.txt店舗To.Text, dlg.txt部門To.Text, dlg.txtメーカーFrom.Text });
-                Assert.True(dlg.rbn1_1.Checked && !dlg.rbn1_3.Checked && !dlg.chk1_1.Checked);
+                Assert.True(dlg.rbn1_2.Checked && !dlg.rbn1_3.Checked && !dlg.chk1_1.Checked);
                 Assert.False(dlg.mblnERR_On);
                 Assert.Equal("", dlg.CntFP.mcntFPstrMsg);
                 Assert.Same(dlg.txt店舗From, dlg.ActiveControl);

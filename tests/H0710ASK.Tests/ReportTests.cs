@@ -81,7 +81,6 @@ namespace H0710ASK.Tests
             TestApp.Run(dlg =>
             {
                 dlg.txt日付From.Text = "2026/12/01";
-                dlg.rbn1_2.Checked = true;
                 dlg.subFkey_Click(5);
                 back = dlg.Visible;
             }, f =>

@@ -231,6 +231,10 @@ namespace H0710ASK
 
             // 画面定義XMLデータ
             this.subXml_画面定義_Read();
+            if (IsDisposed)
+            {
+                return;
+            }
 
             // 各初期設定
             // システムM
@@ -362,6 +366,10 @@ namespace H0710ASK
         // フォーム SHOWN
         private void FrmH0710ASK_Shown(System.Object sender, System.EventArgs e)
         {
+            if (IsDisposed)
+            {
+                return;
+            }
 
             // Event handlers are hooked before ShowDialog so the range dialog's callbacks run this
             // form's code.
@@ -664,8 +672,9 @@ namespace H0710ASK
                         Interaction.MsgBox(withBlock1.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                     }
                     sr.Close();
-                    // On a read error the form closes, but the caller goes on and Shown may still
-                    // run with default definitions.
+                    // On a read error the form closes and so ends the program; Mono closes no
+                    // disabled form, and Load and Shown stop once it is disposed.
+                    Enabled = true;
                     Close();
                 }
             }

@@ -40,7 +40,7 @@ namespace H0710ASK.Tests
             File.WriteAllText(TestApp.DefinitionFile, "<broken");
             try
             {
-                TestApp.Run(dlg => { });
+                TestApp.Run(dlg => { }, shown: false);
             }
             finally
             {

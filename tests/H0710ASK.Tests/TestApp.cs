@@ -103,8 +103,9 @@ namespace H0710ASK.Tests
         }
 
         // script: runs in the shown dialog; onForm: sees every other form shown meanwhile (the
-        // preview, the settings form, ...) and returns true when it has handled (closed) it.
-        public static void Run(Action<Frmプリント範囲.mFrmプリント範囲> script, Func<Form, bool> onForm = null)
+        // preview, the settings form, ...) and returns true when it has handled (closed) it;
+        // shown: whether the dialog must be shown (false: the run must end without it).
+        public static void Run(Action<Frmプリント範囲.mFrmプリント範囲> script, Func<Form, bool> onForm = null, bool shown = true)
         {
             typeof(ModH0710ASK_Main).TypeInitializer.Invoke(null, null);
             Messages.Clear();
@@ -144,7 +145,7 @@ namespace H0710ASK.Tests
             try { Application.Run(main); }
             finally { closer.Dispose(); starter.Dispose(); }
             if (error != null) throw new Exception("script failed", error);
-            Assert.True(started, "the print-range dialog was never shown");
+            Assert.True(started == shown, shown ? "the print-range dialog was never shown" : "the print-range dialog was shown");
         }
     }
 }

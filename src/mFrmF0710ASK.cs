@@ -851,9 +851,7 @@ namespace H0710ASK
             else
             {
                 strData = Strings.Split(mXml画面定義.Xml年月日５, ",", -1, CompareMethod.Binary);
-                // This also writes slot 23 and overwrites the definition stored from 年月日４ just
-                // above; the テンダー entry at 838 does the same.
-                sub各項目定義変換処理(strData, 23);
+                sub各項目定義変換処理(strData, 24);
             }
 
             // 移動先店舗
@@ -873,7 +871,7 @@ namespace H0710ASK
             else
             {
                 strData = Strings.Split(mXml画面定義.Xmlテンダー, ",", -1, CompareMethod.Binary);
-                sub各項目定義変換処理(strData, 23);
+                sub各項目定義変換処理(strData, 25);
             }
 
             // チェックボックス１
@@ -2687,6 +2685,7 @@ namespace H0710ASK
                         // closes.
                         Frm_Sinki = new FrmH0710ASK_設定();
                         Frm_Sinki.ShowDialog();
+                        Frm_Sinki.Dispose();
                         Frm_Sinki = null;
 
                         // ファンクションキーの初期化
@@ -2714,9 +2713,10 @@ namespace H0710ASK
                             if (Fncデータ取得実行() == true)
                             {
                                 ModH0710ASK_Main.gintPrintType = 1;
-                                // Frm集計明細 is created once per call and set to null after use, so
-                                // only one report is shown each time.
+                                // Frm集計明細 is created once per call, disposed and set to null after
+                                // use, so only one report is shown each time.
                                 Frm集計明細.ShowDialog();
+                                Frm集計明細.Dispose();
                                 Frm集計明細 = null;
                             }
                         }
@@ -2744,6 +2744,7 @@ namespace H0710ASK
                                 Frmプリント範囲.CntFP.Refresh();
                                 // 印刷
                                 Frm集計明細.ShowDialog();
+                                Frm集計明細.Dispose();
                                 Frm集計明細 = null;
                                 // 印刷完了
                                 {
@@ -2784,6 +2785,7 @@ namespace H0710ASK
                                 {
                                     ModH0710ASK_Main.gintPrintType = 3;
                                     Frm集計明細.ShowDialog();
+                                    Frm集計明細.Dispose();
                                     Frm集計明細 = null;
                                 }
                             }

@@ -63,11 +63,11 @@ namespace H0710ASK
 
         private int fnc設定_Get(long lngSub)
         {
-            var withBlock = ModH0710ASK_Main.gobjSNAME;
-            withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-            withBlock.mudtSNAME[0].mintMAIN = 999;
-            withBlock.mudtSNAME[0].mlngSUB = lngSub;
-            return withBlock.fncその他名_get() ? Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1) : 0;
+            var objSNAME = ModH0710ASK_Main.gobjSNAME;
+            objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+            objSNAME.mudtSNAME[0].mintMAIN = 999;
+            objSNAME.mudtSNAME[0].mlngSUB = lngSub;
+            return objSNAME.fncその他名_get() ? Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1) : 0;
         }
 
         // 行があれば更新、無ければ追加

@@ -251,31 +251,31 @@ namespace H0710ASK
             // 小数桁調合 INT
             ModH0710ASK_Main.gintIniCYOUAI = 0;         // 初期化
             {
-                var withBlock = ModH0710ASK_Main.gobjSNAME;
-                withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSNAME[0].mintMAIN = 999;
-                withBlock.mudtSNAME[0].mlngSUB = 28;
-                if (withBlock.fncその他名_get())
+                var objSNAME = ModH0710ASK_Main.gobjSNAME;
+                objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                objSNAME.mudtSNAME[0].mintMAIN = 999;
+                objSNAME.mudtSNAME[0].mlngSUB = 28;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintIniCYOUAI = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintIniCYOUAI = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
-                withBlock.mudtSNAME[0].mlngSUB = 34;
-                if (withBlock.fncその他名_get())
+                objSNAME.mudtSNAME[0].mlngSUB = 34;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gint数量少数桁 = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gint数量少数桁 = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
             }
 
             // 仕入，商品の自店ロック区分
             ModH0710ASK_Main.gintSyohnTenpoLock = 0;            // 初期化
             {
-                var withBlock = ModH0710ASK_Main.gobjSNAME;
-                withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSNAME[0].mintMAIN = 999;
-                withBlock.mudtSNAME[0].mlngSUB = 40;
-                if (withBlock.fncその他名_get())
+                var objSNAME = ModH0710ASK_Main.gobjSNAME;
+                objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                objSNAME.mudtSNAME[0].mintMAIN = 999;
+                objSNAME.mudtSNAME[0].mlngSUB = 40;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintSyohnTenpoLock = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintSyohnTenpoLock = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
             }
             ModH0710ASK_Main.gobjSyohn.mintSyohnTenpoLock = ModH0710ASK_Main.gintSyohnTenpoLock;
@@ -284,13 +284,13 @@ namespace H0710ASK
 
             ModH0710ASK_Main.gintInITanaErrPrint = 0;           // 初期化
             {
-                var withBlock = ModH0710ASK_Main.gobjSNAME;
-                withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSNAME[0].mintMAIN = 999;
-                withBlock.mudtSNAME[0].mlngSUB = 30;
-                if (withBlock.fncその他名_get())
+                var objSNAME = ModH0710ASK_Main.gobjSNAME;
+                objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                objSNAME.mudtSNAME[0].mintMAIN = 999;
+                objSNAME.mudtSNAME[0].mlngSUB = 30;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintInITanaErrPrint = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintInITanaErrPrint = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
             }
 
@@ -299,18 +299,18 @@ namespace H0710ASK
             ModH0710ASK_Main.gintIni棚卸Type = 0;
             ModH0710ASK_Main.gintIni棚卸補正 = 0;
             {
-                var withBlock = ModH0710ASK_Main.gobjSNAME;
-                withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSNAME[0].mintMAIN = 999;
-                withBlock.mudtSNAME[0].mlngSUB = 11;
-                if (withBlock.fncその他名_get())
+                var objSNAME = ModH0710ASK_Main.gobjSNAME;
+                objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                objSNAME.mudtSNAME[0].mintMAIN = 999;
+                objSNAME.mudtSNAME[0].mlngSUB = 11;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintIni棚卸Type = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintIni棚卸Type = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
-                withBlock.mudtSNAME[0].mlngSUB = 12;
-                if (withBlock.fncその他名_get())
+                objSNAME.mudtSNAME[0].mlngSUB = 12;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintIni棚卸補正 = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintIni棚卸補正 = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
             }
 
@@ -319,13 +319,13 @@ namespace H0710ASK
             ModH0710ASK_Main.gintIniColorNM = 0;
             ModH0710ASK_Main.gintIniSizeNM = 0;
             {
-                var withBlock = ModH0710ASK_Main.gobjSNAME;
-                withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSNAME[0].mintMAIN = 999;
-                withBlock.mudtSNAME[0].mlngSUB = 52;
-                if (withBlock.fncその他名_get())
+                var objSNAME = ModH0710ASK_Main.gobjSNAME;
+                objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                objSNAME.mudtSNAME[0].mintMAIN = 999;
+                objSNAME.mudtSNAME[0].mlngSUB = 52;
+                if (objSNAME.fncその他名_get())
                 {
-                    ModH0710ASK_Main.gintIniSenmon = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                    ModH0710ASK_Main.gintIniSenmon = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                 }
 
                 // Color and size name modes are read only when item-number handling is on;
@@ -333,19 +333,19 @@ namespace H0710ASK
                 if (ModH0710ASK_Main.gintIniSenmon == 1)
                 {
                     // 品番データ名称
-                    withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                    withBlock.mudtSNAME[0].mintMAIN = 999;
-                    withBlock.mudtSNAME[0].mlngSUB = 49;
-                    if (withBlock.fncその他名_get())
+                    objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                    objSNAME.mudtSNAME[0].mintMAIN = 999;
+                    objSNAME.mudtSNAME[0].mlngSUB = 49;
+                    if (objSNAME.fncその他名_get())
                     {
-                        ModH0710ASK_Main.gintIniColorNM = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                        ModH0710ASK_Main.gintIniColorNM = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                     }
-                    withBlock.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                    withBlock.mudtSNAME[0].mintMAIN = 999;
-                    withBlock.mudtSNAME[0].mlngSUB = 50;
-                    if (withBlock.fncその他名_get())
+                    objSNAME.mudtSNAME[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+                    objSNAME.mudtSNAME[0].mintMAIN = 999;
+                    objSNAME.mudtSNAME[0].mlngSUB = 50;
+                    if (objSNAME.fncその他名_get())
                     {
-                        ModH0710ASK_Main.gintIniSizeNM = Convert.ToInt32(withBlock.mudtSNAME[0].mdecVALUE1);
+                        ModH0710ASK_Main.gintIniSizeNM = Convert.ToInt32(objSNAME.mudtSNAME[0].mdecVALUE1);
                     }
                 }
             }
@@ -652,13 +652,10 @@ namespace H0710ASK
                 // 逆シリアル化して読み込み
                 try
                 {
-                    {
-                        var withBlock = this;
-                        object objXml = serializer.Deserialize(sr);
-                        // A null deserialize result is replaced with an empty definition so later
-                        // field reads do not fail on a missing object.
-                        withBlock.mXml画面定義 = objXml == null ? new mFrmF0710ASK.XmlData() : (mFrmF0710ASK.XmlData)objXml;
-                    }
+                    object objXml = serializer.Deserialize(sr);
+                    // A null deserialize result is replaced with an empty definition so later
+                    // field reads do not fail on a missing object.
+                    mXml画面定義 = objXml == null ? new mFrmF0710ASK.XmlData() : (mFrmF0710ASK.XmlData)objXml;
                     sr.Close();
                     subXml_to_項目Data();
                 }
@@ -666,10 +663,9 @@ namespace H0710ASK
                 // 読込エラー
                 catch (Exception ex)
                 {
-                    var withBlock1 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock1.FncGET_MSG(90, 90))
+                    if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(90, 90))
                     {
-                        Interaction.MsgBox(withBlock1.mstrMsg_1, MsgBoxStyle.OkOnly, null);
+                        Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                     }
                     sr.Close();
                     // On a read error the form closes and so ends the program; Mono closes no
@@ -1349,26 +1345,23 @@ namespace H0710ASK
 
         private void subMain_Insert(int intType)
         {
-            {
-                var withBlock = ModH0710ASK_Main.gobjSyohn;
-                withBlock.sub商品_Clear_All();
-                withBlock.mudtSYOHN[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
-                withBlock.mudtSYOHN[0].mintTENPO = ModH0710ASK_Main.gItemData.intTenpo;
-                withBlock.mudtSYOHN[0].mlngCD = ModH0710ASK_Main.gItemData.lngSyohn;
+            ModH0710ASK_Main.gobjSyohn.sub商品_Clear_All();
+            ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintKAISYA = ModH0710ASK_Main.gintIni会社;
+            ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintTENPO = ModH0710ASK_Main.gItemData.intTenpo;
+            ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mlngCD = ModH0710ASK_Main.gItemData.lngSyohn;
 
-                // A product not found gets empty name and zero prices so the row can still be
-                // added.
-                if (withBlock.fnc商品_get() == false)
-                {
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mstrNM = "";
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mdecUKIN = 0m;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mdecDKIN = 0m;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintITAK = 0;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintMAKER = 0;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintBUMON = 0;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintTANABAN = 0;
-                    ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintSSDATE = 0;
-                }
+            // A product not found gets empty name and zero prices so the row can still be
+            // added.
+            if (ModH0710ASK_Main.gobjSyohn.fnc商品_get() == false)
+            {
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mstrNM = "";
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mdecUKIN = 0m;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mdecDKIN = 0m;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintITAK = 0;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintMAKER = 0;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintBUMON = 0;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintTANABAN = 0;
+                ModH0710ASK_Main.gobjSyohn.mudtSYOHN[0].mintSSDATE = 0;
             }
 
             DataRow rowInsert = ModH0710ASK_Main.gdtbMain.NewRow();
@@ -1710,12 +1703,9 @@ namespace H0710ASK
         {
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
 
+            if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(26, 26))
             {
-                var withBlock = ModH0710ASK_Main.gobjCommDB;
-                if (withBlock.FncGET_MSG(26, 26))
-                {
-                    Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock.mstrMsg_1;
-                }
+                Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
             }
             Frmプリント範囲.CntFP.cntsubFP_Disp(5);
 
@@ -1743,33 +1733,27 @@ namespace H0710ASK
             // The last CSV path is saved only when the header, titles and every row are written.
             if (intResult == 0)
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(26, 26))
                 {
-                    var withBlock1 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock1.FncGET_MSG(26, 26))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock1.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
 
                 // 書出し
+                // ヘッダ
+                if (fncCSV_Write_Head() == true)
                 {
-                    var withBlock2 = ModH0710ASK_Main.gobjCommDB;
-                    // ヘッダ
-                    if (fncCSV_Write_Head() == true)
+                    // Item
+                    if (fncCSV_Write_Item() == true)
                     {
-                        // Item
-                        if (fncCSV_Write_Item() == true)
+                        if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(27, 27))
                         {
-                            if (withBlock2.FncGET_MSG(27, 27))
-                            {
-                                Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock2.mstrMsg_1;
-                            }
-                            Frmプリント範囲.CntFP.cntsubFP_Disp(5);
-
-                            // CSV書出しが完了した場合は、今回のファイル名を保存
-                            ModH0710ASK_Main.gstrIniCSV_WRITE_PATHLast = ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Path;
+                            Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                         }
+                        Frmプリント範囲.CntFP.cntsubFP_Disp(5);
+
+                        // CSV書出しが完了した場合は、今回のファイル名を保存
+                        ModH0710ASK_Main.gstrIniCSV_WRITE_PATHLast = ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Path;
                     }
                 }
             }
@@ -1777,12 +1761,9 @@ namespace H0710ASK
             // キャンセルの場合
             else if (intResult == 1)
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(21, 21))
                 {
-                    var withBlock3 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock3.FncGET_MSG(21, 21))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock3.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
@@ -1790,12 +1771,9 @@ namespace H0710ASK
             // 存在エラーの場合
             else if (intResult == 2)
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(23, 23))
                 {
-                    var withBlock4 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock4.FncGET_MSG(23, 23))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock4.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
 
@@ -1804,12 +1782,9 @@ namespace H0710ASK
             // その他のエラー
             else
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                 {
-                    var withBlock5 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock5.FncGET_MSG(20, 20))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock5.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
@@ -1836,12 +1811,9 @@ namespace H0710ASK
             }
             else
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                 {
-                    var withBlock = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock.FncGET_MSG(20, 20))
-                    {
-                        Interaction.MsgBox(withBlock.mstrMsg_1, MsgBoxStyle.OkOnly, null);
-                    }
+                    Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                 }
                 fncCSV_Write_Head = false;
             }
@@ -1856,31 +1828,31 @@ namespace H0710ASK
 
             strData = "店舗,店舗名称,";
             {
-                var withBlock = ModH0710ASK_Main.gudt帳票ヘッダー項目Data;
+                var udt帳票ヘッダー = ModH0710ASK_Main.gudt帳票ヘッダー項目Data;
                 // Index 2 is the CSV header set built from the XML header B string.
                 int i = 2;
-                strData = strData + withBlock[i].mstrHeaderNm1 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm2 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm3 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm4 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm1 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm2 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm3 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm4 + ",";
                 // Headings 17 to 20 come before 5 to 15 to match the order in which
                 // fncCSV_Write_Item writes variant, color, size and season ahead of the price
                 // columns.
-                strData = strData + withBlock[i].mstrHeaderNm17 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm18 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm19 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm20 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm5 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm6 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm7 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm8 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm9 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm10 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm11 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm12 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm13 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm14 + ",";
-                strData = strData + withBlock[i].mstrHeaderNm15 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm17 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm18 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm19 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm20 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm5 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm6 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm7 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm8 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm9 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm10 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm11 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm12 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm13 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm14 + ",";
+                strData = strData + udt帳票ヘッダー[i].mstrHeaderNm15 + ",";
                 // The last heading depends on radio group 3, and the row writer picks the same
                 // column with the same switch; both must change together or headings and values
                 // drift apart.
@@ -1888,13 +1860,13 @@ namespace H0710ASK
                 {
                     case 1:
                         {
-                            strData = strData + withBlock[i].mstrHeaderNm16 + ",";
+                            strData = strData + udt帳票ヘッダー[i].mstrHeaderNm16 + ",";
                             break;
                         }
 
                     case 2:
                         {
-                            strData = strData + withBlock[i].mstrHeaderNm21 + ",";
+                            strData = strData + udt帳票ヘッダー[i].mstrHeaderNm21 + ",";
                             break;
                         }
                 }
@@ -1906,12 +1878,9 @@ namespace H0710ASK
             }
             else
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                 {
-                    var withBlock1 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock1.FncGET_MSG(20, 20))
-                    {
-                        Interaction.MsgBox(withBlock1.mstrMsg_1, MsgBoxStyle.OkOnly, null);
-                    }
+                    Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                 }
                 fncCSV_Write_Title = false;
             }
@@ -2001,12 +1970,9 @@ namespace H0710ASK
                 }
                 else
                 {
+                    if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                     {
-                        var withBlock = ModH0710ASK_Main.gobjCommDB;
-                        if (withBlock.FncGET_MSG(20, 20))
-                        {
-                            Interaction.MsgBox(withBlock.mstrMsg_1, MsgBoxStyle.OkOnly, null);
-                        }
+                        Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                     }
                     fncCSV_Write_Item = false;
                     break;
@@ -2025,12 +1991,9 @@ namespace H0710ASK
             }
             else
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                 {
-                    var withBlock = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock.FncGET_MSG(20, 20))
-                    {
-                        Interaction.MsgBox(withBlock.mstrMsg_1, MsgBoxStyle.OkOnly, null);
-                    }
+                    Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
                 }
                 FncCSV_Write = false;
             }
@@ -2042,12 +2005,9 @@ namespace H0710ASK
         {
             bool Fncデータ取得実行 = true;
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
+            if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(37, 37))
             {
-                var withBlock = ModH0710ASK_Main.gobjCommDB;
-                if (withBlock.FncGET_MSG(37, 37))
-                {
-                    Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock.mstrMsg_1;
-                }
+                Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
             }
 
             Frmプリント範囲.CntFP.cntsubFP_Disp(5);
@@ -2407,11 +2367,8 @@ namespace H0710ASK
             }
 
             // 処理を抜けたらメッセージを戻す
-            {
-                var withBlock = Frmプリント範囲;
-                withBlock.CntFP.mcntFPstrMsg = "";
-                withBlock.CntFP.cntsubFP_Disp(5);
-            }
+            Frmプリント範囲.CntFP.mcntFPstrMsg = "";
+            Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             return Fncデータ取得実行;
         }
 
@@ -2419,22 +2376,19 @@ namespace H0710ASK
         private void SubNo_Data()
         {
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
+            if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(15, 15))
             {
-                var withBlock = ModH0710ASK_Main.gobjCommDB;
-                if (withBlock.FncGET_MSG(15, 15))
+                Interaction.MsgBox(ModH0710ASK_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, null);
+                if (ModH0710ASK_Main.gFrmプリント範囲.txt店舗From.Enabled)
                 {
-                    Interaction.MsgBox(withBlock.mstrMsg_1, MsgBoxStyle.OkOnly, null);
-                    if (ModH0710ASK_Main.gFrmプリント範囲.txt店舗From.Enabled)
-                    {
-                        ModH0710ASK_Main.gFrmプリント範囲.txt店舗From.Focus();
-                    }
-                    else
-                    {
-                        ModH0710ASK_Main.gFrmプリント範囲.txt日付From.Focus();
-                    }
-                    Frmプリント範囲.CntFP.mcntFPintPbar[1] = 0;                             // プログレスバー設定
-                    Frmプリント範囲.CntFP.cntsubFP_Disp(6);
+                    ModH0710ASK_Main.gFrmプリント範囲.txt店舗From.Focus();
                 }
+                else
+                {
+                    ModH0710ASK_Main.gFrmプリント範囲.txt日付From.Focus();
+                }
+                Frmプリント範囲.CntFP.mcntFPintPbar[1] = 0;                             // プログレスバー設定
+                Frmプリント範囲.CntFP.cntsubFP_Disp(6);
             }
 
         }
@@ -2733,12 +2687,9 @@ namespace H0710ASK
                             {
                                 ModH0710ASK_Main.gintPrintType = 2;
                                 // 印刷中
+                                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(24, 24))
                                 {
-                                    var withBlock = ModH0710ASK_Main.gobjCommDB;
-                                    if (withBlock.FncGET_MSG(24, 24))
-                                    {
-                                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock.mstrMsg_1;
-                                    }
+                                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                                 }
                                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                                 Frmプリント範囲.CntFP.Refresh();
@@ -2747,12 +2698,9 @@ namespace H0710ASK
                                 Frm集計明細.Dispose();
                                 Frm集計明細 = null;
                                 // 印刷完了
+                                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(25, 25))
                                 {
-                                    var withBlock1 = ModH0710ASK_Main.gobjCommDB;
-                                    if (withBlock1.FncGET_MSG(25, 25))
-                                    {
-                                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock1.mstrMsg_1;
-                                    }
+                                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                                 }
                                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                             }
@@ -2770,12 +2718,9 @@ namespace H0710ASK
                             if (Fncデータ取得実行() == true)
                             {
                                 // PDF出力中
+                                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(28, 28))
                                 {
-                                    var withBlock2 = ModH0710ASK_Main.gobjCommDB;
-                                    if (withBlock2.FncGET_MSG(28, 28))
-                                    {
-                                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock2.mstrMsg_1;
-                                    }
+                                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                                 }
                                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                                 // The report is shown for PDF output only when the save dialog
@@ -2792,10 +2737,7 @@ namespace H0710ASK
                             else
                             {
                                 // メッセージクリア
-                                {
-                                    var withBlock3 = ModH0710ASK_Main.gobjCommDB;
-                                    ModH0710ASK_Main.gFrmプリント範囲.CntFP.mcntFPstrMsg = "";
-                                }
+                                ModH0710ASK_Main.gFrmプリント範囲.CntFP.mcntFPstrMsg = "";
                                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                             }
                         }
@@ -2827,12 +2769,9 @@ namespace H0710ASK
             if (Frmプリント範囲.mblnERR_On)
             {
                 //  項目条件エラーです
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(17, 17))
                 {
-                    var withBlock = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock.FncGET_MSG(17, 17))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                 fnc実行条件チェック = false;
@@ -3413,20 +3352,17 @@ namespace H0710ASK
             int subPDFFile_Out;
 
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
-            {
-                var withBlock = ModH0710ASK_Main.gobjCommDB;
-                // PDFのデフォルト名を作成
-                withBlock.mstrCSV_Write_Title = Strings.Replace(Strings.Replace(ModH0710ASK_Main.gHeaderTitle, "　", "", 1, -1, CompareMethod.Binary), " ", "", 1, -1, CompareMethod.Binary) + "ＰＤＦ書出し";
+            // PDFのデフォルト名を作成
+            ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Title = Strings.Replace(Strings.Replace(ModH0710ASK_Main.gHeaderTitle, "　", "", 1, -1, CompareMethod.Binary), " ", "", 1, -1, CompareMethod.Binary) + "ＰＤＦ書出し";
 
-                // PDFの書出しパスを初期値に設定
-                withBlock.mstrCSV_Write_Path = ModH0710ASK_Main.gstrIniPDF_PATH;
-                withBlock.mstrCSV_Write_Name = Strings.Replace(Strings.Replace(ModH0710ASK_Main.gHeaderTitle, "　", "", 1, -1, CompareMethod.Binary), " ", "", 1, -1, CompareMethod.Binary) + "_" + ModH0710ASK_Main.gstrPGMID + ".PDF";
-                withBlock.mstrCSV_Write_Filter = "PDFファイル(*.pdf)|*.PDF";
+            // PDFの書出しパスを初期値に設定
+            ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Path = ModH0710ASK_Main.gstrIniPDF_PATH;
+            ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Name = Strings.Replace(Strings.Replace(ModH0710ASK_Main.gHeaderTitle, "　", "", 1, -1, CompareMethod.Binary), " ", "", 1, -1, CompareMethod.Binary) + "_" + ModH0710ASK_Main.gstrPGMID + ".PDF";
+            ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Filter = "PDFファイル(*.pdf)|*.PDF";
 
-                withBlock.mstrCSV_Write_Filter_Chk = ".PDF";
+            ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Filter_Chk = ".PDF";
 
-                withBlock.pfcCSV_Write_Main();
-            }
+            ModH0710ASK_Main.gobjCommDB.pfcCSV_Write_Main();
             string strBook = ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_File_Name;
             int intResult = ModH0710ASK_Main.gobjCommDB.mintCSV_Write_Status;
 
@@ -3435,12 +3371,9 @@ namespace H0710ASK
             if (intResult == 0)
             {
                 // 出力できました
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(29, 29))
                 {
-                    var withBlock1 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock1.FncGET_MSG(29, 29))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock1.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
@@ -3448,12 +3381,9 @@ namespace H0710ASK
             // キャンセルの場合
             else if (intResult == 1)
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(21, 21))
                 {
-                    var withBlock2 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock2.FncGET_MSG(21, 21))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock2.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
@@ -3461,12 +3391,9 @@ namespace H0710ASK
             // 存在エラーの場合
             else if (intResult == 2)
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(22, 22))
                 {
-                    var withBlock3 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock3.FncGET_MSG(22, 22))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock3.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
@@ -3474,12 +3401,9 @@ namespace H0710ASK
             // その他のエラー
             else
             {
+                if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(20, 20))
                 {
-                    var withBlock4 = ModH0710ASK_Main.gobjCommDB;
-                    if (withBlock4.FncGET_MSG(20, 20))
-                    {
-                        Frmプリント範囲.CntFP.mcntFPstrMsg = withBlock4.mstrMsg_1;
-                    }
+                    Frmプリント範囲.CntFP.mcntFPstrMsg = ModH0710ASK_Main.gobjCommDB.mstrMsg_1;
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }

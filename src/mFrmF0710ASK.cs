@@ -143,7 +143,7 @@ namespace H0710ASK
             if (ModH0710ASK_Main.gobjCommDB.pfc共通開始() == false)
             {
                 Interaction.MsgBox("プログラム開始できませんでした。強制終了いたします。", MsgBoxStyle.OkOnly, null);
-                Microsoft.VisualBasic.CompilerServices.ProjectData.EndApp();
+                ProjectData.EndApp();
                 return;
             }
 
@@ -153,7 +153,7 @@ namespace H0710ASK
                 if (ModH0710ASK_Main.gobjCommDB.pfcDBOpen() == false)
                 {
                     Interaction.MsgBox("データベースに接続できませんでした。強制終了いたします。", MsgBoxStyle.OkOnly, null);
-                    Microsoft.VisualBasic.CompilerServices.ProjectData.EndApp();
+                    ProjectData.EndApp();
                     return;
                 }
                 ModH0710ASK_Main.mcnnMate = ModH0710ASK_Main.gobjCommDB.mcnnMate;
@@ -504,8 +504,7 @@ namespace H0710ASK
 
             // The dialog's key states are copied from the footer flags for F1 to F24, then some
             // are overridden below.
-            var loopTo = 24;
-            for (var i = 1; i <= loopTo; i++)
+            for (var i = 1; i <= 24; i++)
                 ModH0710ASK_Main.gFrmプリント範囲.Fkey[i] = ModH0710ASK_Main.gFrmプリント範囲.CntFP.mcntFPintF_FUNC[i];
 
             ModH0710ASK_Main.gFrmプリント範囲.CntFP.cntsubFP_Disp(1);
@@ -637,7 +636,7 @@ namespace H0710ASK
         // 画面定義XMLファイルREAD
         private void subXml_画面定義_Read()
         {
-            var sr = default(StreamReader);
+            StreamReader sr = null;
 
             // The definition path is the startup folder plus a relative name that begins with a
             // backslash.
@@ -1122,7 +1121,7 @@ namespace H0710ASK
         {
             // Up to five comma-separated command-line values are kept in slots 1 to 5; anything
             // after the fifth is ignored.
-            for (int i = 0, loopTo = strData.GetUpperBound(0); i <= loopTo; i++)
+            for (int i = 0; i < strData.Length; i++)
             {
                 switch (i)
                 {
@@ -1263,8 +1262,7 @@ namespace H0710ASK
                 case 1:
                     {
                         max = Form集計明細.gudtOutTable_1.Rows.Count;
-                        var loopTo = max - 1;
-                        for (i = 0; i <= loopTo; i++)
+                        for (i = 0; i < max; i++)
                             subRowData_Syori(1, Form集計明細.gudtOutTable_1.Rows[i]);
                         break;
                     }
@@ -1272,8 +1270,7 @@ namespace H0710ASK
                 case 2:
                     {
                         max = Form集計明細.gudtOutTable_1.Rows.Count;
-                        var loopTo1 = max - 1;
-                        for (i = 0; i <= loopTo1; i++)
+                        for (i = 0; i < max; i++)
                             subRowData_Syori(2, Form集計明細.gudtOutTable_1.Rows[i]);
                         break;
                     }
@@ -1281,8 +1278,7 @@ namespace H0710ASK
                 case 3:
                     {
                         max = Form集計明細.gudtOutTable_1.Rows.Count;
-                        var loopTo2 = max - 1;
-                        for (i = 0; i <= loopTo2; i++)
+                        for (i = 0; i < max; i++)
                             subRowData_Syori(3, Form集計明細.gudtOutTable_1.Rows[i]);
                         break;
                     }
@@ -1447,8 +1443,6 @@ namespace H0710ASK
 
         public void gFrmプリント範囲_TxtIn(int e)
         {
-            int intFkeyCheck;
-            intFkeyCheck = e;
         }
 
         public void gFrmプリント範囲_ShownGo()
@@ -1498,10 +1492,6 @@ namespace H0710ASK
         // フォーム送信テキストボックス値変更イベント処理
         public void gFrmプリント範囲_TxtChg(int e)
         {
-            var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
-
-            int intTextBoxNo;
-            intTextBoxNo = e;
         }
 
         // パッケージ終了フラグ設定および画面ロスト処理
@@ -1514,11 +1504,6 @@ namespace H0710ASK
 
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
 
-            if (Frmプリント範囲.mblnChk_Cancel == false)
-            {
-                int intTextBoxNo;
-                intTextBoxNo = e;
-            }
             Frmプリント範囲.mblnChk_Cancel = false;
 
         }
@@ -1686,14 +1671,9 @@ namespace H0710ASK
         // パッケージ終了フラグ設定および画面フォーカス処理
         public void gFrmプリント範囲_Got(int e)
         {
-            var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
-
             if (mintBakGot_e != e)
             {
                 mintBakGot_e = e;
-
-                int intTextBoxNo;
-                intTextBoxNo = e;
             }
 
         }
@@ -1727,7 +1707,6 @@ namespace H0710ASK
             ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Filter_Chk = ".CSV";
 
             ModH0710ASK_Main.gobjCommDB.pfcCSV_Write_Main();
-            string strBook = ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_File_Name;
             int intResult = ModH0710ASK_Main.gobjCommDB.mintCSV_Write_Status;
 
             // The last CSV path is saved only when the header, titles and every row are written.
@@ -1918,7 +1897,7 @@ namespace H0710ASK
                 strData = strData + Conversions.ToString(row["HINBAN"]) + ",";
                 strData = strData + Conversions.ToString(row["COLONM"]) + ",";
                 strData = strData + Conversions.ToString(row["SIZENM"]) + ",";
-                strData = strData + Strings.Format(RuntimeHelpers.GetObjectValue(row["KISETU"]), "#0") + ",";
+                strData = strData + Strings.Format(row["KISETU"], "#0") + ",";
                 strData = strData + row["ITAK"].ToString() + ",";
                 strData = strData + row["TANA"].ToString() + ",";
                 strData = strData + row["UKIN"].ToString() + ",";
@@ -2048,7 +2027,7 @@ namespace H0710ASK
                 Form集計明細.gblnFrmDisp = true;
                 Form集計明細.gintTanaDate = intTDate;       // ###追加mod087
                 // In the first pass the date range is set but the where flag is off; the
-                // after-update pass at 2179 turns it on.
+                // after-update pass turns it on.
                 Form集計明細.gPara基本[1].blnWhereFlag = false;      // ####mod094
                 Form集計明細.gPara基本[1].lngFrom = intTDate;
                 Form集計明細.gPara基本[1].lngTo = intTDate;
@@ -2322,7 +2301,7 @@ namespace H0710ASK
                 {
                     // Rows are walked from the end because RemoveAt shifts later indices down; a
                     // forward loop would skip the row after each removal.
-                    for (i = ModH0710ASK_Main.gdtbMain.Rows.Count - 1; i >= 0; i += -1)
+                    for (i = ModH0710ASK_Main.gdtbMain.Rows.Count - 1; i >= 0; i--)
                     {
                         var Fdr = ModH0710ASK_Main.gdtbMain.Rows[i];
 
@@ -2357,9 +2336,9 @@ namespace H0710ASK
             {
                 // An empty result shows the no-data message and returns false so no preview,
                 // print, PDF or CSV is attempted.
-                mdecRec_Cnt_M = new decimal(ModH0710ASK_Main.gdtbMain.Rows.Count);
+                mdecRec_Cnt_M = ModH0710ASK_Main.gdtbMain.Rows.Count;
 
-                if (decimal.Compare(mdecRec_Cnt_M, 0m) <= 0)
+                if (mdecRec_Cnt_M <= 0m)
                 {
                     SubNo_Data();        // データNO処理
                     Fncデータ取得実行 = false;
@@ -3199,8 +3178,7 @@ namespace H0710ASK
             Form集計明細.mblnTenpoFree = true;
 
             // 配列の格納
-            var loopTo = intCount - 1;
-            for (intLoop = 0; intLoop <= loopTo; intLoop++)
+            for (intLoop = 0; intLoop < intCount; intLoop++)
             {
                 if (Frm店舗選択.mudtTENPO_SET[intLoop].blnTSEL)
                 {
@@ -3234,8 +3212,7 @@ namespace H0710ASK
             Form集計明細.mblnBumonFree = true;
 
             // 配列の格納
-            var loopTo = intCount - 1;
-            for (intLoop = 0; intLoop <= loopTo; intLoop++)
+            for (intLoop = 0; intLoop < intCount; intLoop++)
             {
                 if (Frm部門選択.mudtBUMON_SET[intLoop].blnBSEL)
                 {
@@ -3267,8 +3244,7 @@ namespace H0710ASK
             Form集計明細.mblnSiireFree = true;
 
             // 配列の格納
-            var loopTo = intCount - 1;
-            for (intLoop = 0; intLoop <= loopTo; intLoop++)
+            for (intLoop = 0; intLoop < intCount; intLoop++)
             {
                 if (Frm仕入選択.mudtSiire_SET[intLoop].blnSEL)
                 {
@@ -3300,8 +3276,7 @@ namespace H0710ASK
             Form集計明細.mblnMakerFree = true;
 
             // 配列の格納
-            var loopTo = intCount - 1;
-            for (intLoop = 0; intLoop <= loopTo; intLoop++)
+            for (intLoop = 0; intLoop < intCount; intLoop++)
             {
                 if (FrmMaker選択.mudtmaker_SET[intLoop].blnSEL)
                 {
@@ -3333,8 +3308,7 @@ namespace H0710ASK
             Form集計明細.mblnKisetuFree = true;
 
             // 配列の格納
-            var loopTo = intCount - 1;
-            for (intLoop = 0; intLoop <= loopTo; intLoop++)
+            for (intLoop = 0; intLoop < intCount; intLoop++)
             {
                 if (Frm季節選択.mudtKISETU_SET[intLoop].blnSEL)
                 {
@@ -3349,8 +3323,6 @@ namespace H0710ASK
         // ＰＤＦファイル書き出し
         private int subPDFFile_Out()
         {
-            int subPDFFile_Out;
-
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
             // PDFのデフォルト名を作成
             ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Title = Strings.Replace(Strings.Replace(ModH0710ASK_Main.gHeaderTitle, "　", "", 1, -1, CompareMethod.Binary), " ", "", 1, -1, CompareMethod.Binary) + "ＰＤＦ書出し";
@@ -3363,7 +3335,6 @@ namespace H0710ASK
             ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_Filter_Chk = ".PDF";
 
             ModH0710ASK_Main.gobjCommDB.pfcCSV_Write_Main();
-            string strBook = ModH0710ASK_Main.gobjCommDB.mstrCSV_Write_File_Name;
             int intResult = ModH0710ASK_Main.gobjCommDB.mintCSV_Write_Status;
 
             // Status 0 is success, 1 cancel, 2 an existing-file error, and anything else a
@@ -3407,8 +3378,7 @@ namespace H0710ASK
                 }
                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
             }
-            subPDFFile_Out = intResult;
-            return subPDFFile_Out;
+            return intResult;
         }
 
         // 画面定義XMLデータのレイアウト定義

@@ -1287,7 +1287,7 @@ namespace H0710ASK
 
         private void subRowData_Syori(int intTYpe, DataRow dROW)
         {
-            object[] ADDおよびDelete = new object[2];
+            object[] objFindKey = new object[2];
             ModH0710ASK_Main.gItemData.intTenpo = Conversions.ToInteger(dROW["GTENPO"]);
             ModH0710ASK_Main.gItemData.lngSyohn = Conversions.ToLong(dROW["GSYOHN"]);
             ModH0710ASK_Main.gItemData.intBumon = Conversions.ToInteger(dROW["GBUMON"]);
@@ -1324,11 +1324,11 @@ namespace H0710ASK
                 ModH0710ASK_Main.gItemData.decTana_Dkei = Conversions.ToDecimal(dROW["EZAI_TA_DKEI"]);
             }
 
-            ADDおよびDelete[0] = ModH0710ASK_Main.gItemData.intTenpo;
-            ADDおよびDelete[1] = ModH0710ASK_Main.gItemData.lngSyohn;
+            objFindKey[0] = ModH0710ASK_Main.gItemData.intTenpo;
+            objFindKey[1] = ModH0710ASK_Main.gItemData.lngSyohn;
             // Rows are keyed on store and product, so several aggregate rows for the same pair are
             // summed into one line rather than added as duplicates.
-            var rowFind = ModH0710ASK_Main.gdtbMain.Rows.Find(ADDおよびDelete);
+            var rowFind = ModH0710ASK_Main.gdtbMain.Rows.Find(objFindKey);
             if (rowFind == null)
             {
                 subMain_Insert(intTYpe);
@@ -2599,7 +2599,7 @@ namespace H0710ASK
         private void gFrmプリント範囲_Out(int e)
         {
             FrmH0710ASK_設定 Frm_Sinki;
-            mFrmRptPrint Frm集計明細 = new mFrmRptPrint();
+            mFrmRptPrint FrmRptPrint = new mFrmRptPrint();
             int intResult_PDF;
             var Frmプリント範囲 = ModH0710ASK_Main.gFrmプリント範囲;
 
@@ -2646,11 +2646,11 @@ namespace H0710ASK
                             if (Fncデータ取得実行() == true)
                             {
                                 ModH0710ASK_Main.gintPrintType = 1;
-                                // Frm集計明細 is created once per call, disposed and set to null after
+                                // FrmRptPrint is created once per call, disposed and set to null after
                                 // use, so only one report is shown each time.
-                                Frm集計明細.ShowDialog();
-                                Frm集計明細.Dispose();
-                                Frm集計明細 = null;
+                                FrmRptPrint.ShowDialog();
+                                FrmRptPrint.Dispose();
+                                FrmRptPrint = null;
                             }
                         }
                         break;
@@ -2673,9 +2673,9 @@ namespace H0710ASK
                                 Frmプリント範囲.CntFP.cntsubFP_Disp(5);
                                 Frmプリント範囲.CntFP.Refresh();
                                 // 印刷
-                                Frm集計明細.ShowDialog();
-                                Frm集計明細.Dispose();
-                                Frm集計明細 = null;
+                                FrmRptPrint.ShowDialog();
+                                FrmRptPrint.Dispose();
+                                FrmRptPrint = null;
                                 // 印刷完了
                                 if (ModH0710ASK_Main.gobjCommDB.FncGET_MSG(25, 25))
                                 {
@@ -2708,9 +2708,9 @@ namespace H0710ASK
                                 if (intResult_PDF == 0)
                                 {
                                     ModH0710ASK_Main.gintPrintType = 3;
-                                    Frm集計明細.ShowDialog();
-                                    Frm集計明細.Dispose();
-                                    Frm集計明細 = null;
+                                    FrmRptPrint.ShowDialog();
+                                    FrmRptPrint.Dispose();
+                                    FrmRptPrint = null;
                                 }
                             }
                             else
